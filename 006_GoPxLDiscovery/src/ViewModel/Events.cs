@@ -1,0 +1,7 @@
+namespace GoPxLDiscovery.ViewModel
+{
+    /// <summary>
+    /// For <see cref="MainWindow"/>
+    /// </summary>
+    public delegate void OnIpModified();
+}
