@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using System;
-namespace GoPxLDiscovery.ViewModel
+namespace GoPxLNETCommon.ViewModel
 {
     public class RelayCommand : ICommand
     {
