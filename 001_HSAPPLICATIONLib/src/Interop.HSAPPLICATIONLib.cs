@@ -113,6 +113,22 @@ namespace HSAPPLICATIONLib
         public virtual extern object GetDebugParameter([In] short Index);
         [DispId(-552), PreserveSig, MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void AboutBox();
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_AskDatabaseEventHandler AskDatabase;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_DatabaseChangeEventHandler DatabaseChange;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_DoneEventHandler Done;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_ExplorerSelectionChangeEventHandler ExplorerSelectionChange;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_ItiInportInterruptEventHandler ItiInportInterrupt;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_ProcessManagerModeChangeEventHandler ProcessManagerModeChange;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSApplicationEvents_PropertiesChangeEventHandler PropertiesChange;
     }
 
     /// <summary>

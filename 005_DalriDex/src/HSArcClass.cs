@@ -85,5 +85,10 @@ namespace DalriDex
         [System.Runtime.InteropServices.DispId(27)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool AngleWithinRange(float Angle);
+
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSArcEvents_ErrorEventHandler Error;
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSArcEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

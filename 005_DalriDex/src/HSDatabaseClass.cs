@@ -352,5 +352,10 @@ namespace DalriDex
         [SpecialName]
         [DispId(63)]
         public virtual extern void set_ViewExists([MarshalAs(UnmanagedType.BStr)] string ViewName, bool p1);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSDatabaseEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSDatabaseEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

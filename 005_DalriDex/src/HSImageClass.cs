@@ -209,5 +209,10 @@ namespace DalriDex {
         [DispId(-552)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void AboutBox();
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSImageEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSImageEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

@@ -78,5 +78,10 @@ namespace DalriDex {
         [DispId(26)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void CopyFormatFrom([MarshalAs(UnmanagedType.IDispatch)] object SourceObject);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSLineEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSLineEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

@@ -71,5 +71,10 @@ namespace DalriDex {
         [DispId(24)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void CopyFormatFrom([MarshalAs(UnmanagedType.IDispatch)] object SourceObject);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSPointEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSPointEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

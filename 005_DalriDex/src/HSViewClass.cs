@@ -195,5 +195,9 @@ namespace DalriDex
         public virtual extern bool get_ArcExists([MarshalAs(UnmanagedType.BStr)] string ArcName);
         [SpecialName, DispId(0x36), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void set_ArcExists([MarshalAs(UnmanagedType.BStr)] string ArcName, bool p1);
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSViewEvents_ErrorEventHandler Error;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DHSViewEvents_DatabaseChangeEventHandler DatabaseChange;
     }
 }

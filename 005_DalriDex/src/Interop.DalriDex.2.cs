@@ -64,6 +64,8 @@ namespace DalriDex
 		[DispId(22)]
 		[MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
 		public virtual extern bool Save([In, MarshalAs(UnmanagedType.Struct), Optional] object FileName);
+		[method: MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern event _DHSCalibrationEvents_ErrorEventHandler Error;
 	}
 
 	/// <summary>
@@ -110,5 +112,7 @@ namespace DalriDex
 		[MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
 		[DispId(22)]
 		public virtual extern bool Save([In, MarshalAs(UnmanagedType.Struct), Optional] object FileName);
+		[method: MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern event _DHSCalibrationColorEvents_ErrorEventHandler Error;
 	}
 }

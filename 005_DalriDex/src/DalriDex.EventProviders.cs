@@ -1,0 +1,236 @@
+namespace DalriDex
+{
+    // Second parts of the ten event providers: the explicit events of each _Event interface,
+    // forwarding to the add_/remove_ methods of the first part, and the Finalize that Dispose calls.
+    // Finalize unadvises every sink still listed and releases the connection point, under the same
+    // lock as add and remove, leaving the provider unconnected. A destructor cannot be called as
+    // this.Finalize(), so Finalize is a plain method here.
+#pragma warning disable CS0465
+
+    internal sealed partial class _DHSArcEvents_EventProvider
+    {
+        event _DHSArcEvents_ErrorEventHandler _DHSArcEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSArcEvents_DatabaseChangeEventHandler _DHSArcEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSArcEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSCalibrationEvents_EventProvider
+    {
+        event _DHSCalibrationEvents_ErrorEventHandler _DHSCalibrationEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSCalibrationEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSCalibrationColorEvents_EventProvider
+    {
+        event _DHSCalibrationColorEvents_ErrorEventHandler _DHSCalibrationColorEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSCalibrationColorEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSDatabaseEvents_EventProvider
+    {
+        event _DHSDatabaseEvents_ErrorEventHandler _DHSDatabaseEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSDatabaseEvents_DatabaseChangeEventHandler _DHSDatabaseEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSDatabaseEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSErrorObjectEvents_EventProvider
+    {
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSErrorObjectEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSImageEvents_EventProvider
+    {
+        event _DHSImageEvents_ErrorEventHandler _DHSImageEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSImageEvents_DatabaseChangeEventHandler _DHSImageEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSImageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSLineEvents_EventProvider
+    {
+        event _DHSLineEvents_ErrorEventHandler _DHSLineEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSLineEvents_DatabaseChangeEventHandler _DHSLineEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSLineEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSPointEvents_EventProvider
+    {
+        event _DHSPointEvents_ErrorEventHandler _DHSPointEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSPointEvents_DatabaseChangeEventHandler _DHSPointEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSPointEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSSceneEvents_EventProvider
+    {
+        event _DHSSceneEvents_ErrorEventHandler _DHSSceneEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSSceneEvents_DatabaseChangeEventHandler _DHSSceneEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSSceneEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+    internal sealed partial class _DHSViewEvents_EventProvider
+    {
+        event _DHSViewEvents_ErrorEventHandler _DHSViewEvents_Event.Error { add { add_Error(value); } remove { remove_Error(value); } }
+        event _DHSViewEvents_DatabaseChangeEventHandler _DHSViewEvents_Event.DatabaseChange { add { add_DatabaseChange(value); } remove { remove_DatabaseChange(value); } }
+
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DHSViewEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+    }
+
+#pragma warning restore CS0465
+}
