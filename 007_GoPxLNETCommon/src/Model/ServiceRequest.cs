@@ -1,13 +1,15 @@
 namespace GoPxLNETCommon.Model
 {
     /// <summary>
-    /// What is asked of an instance over its pipe. None: nothing asked yet; Nothing: asked to
-    /// stay idle; UpdateThread: an update is running, so no other request is made.
+    /// What is asked of an instance over its pipe. None and Nothing: no request pending (None:
+    /// none made yet); GetStatus and GetVersion are sent to the instance by name; UpdateThread:
+    /// an update is running, so no other request is made.
     /// </summary>
     public enum ServiceRequest
     {
         None = 0,
         Nothing,
+        GetStatus,
         GetVersion,
         UpdateThread
     }

@@ -4,7 +4,9 @@ namespace GoPxLNETCommon.Model
 {
     /// <summary>
     /// Status of an instance, and of a request made on it. Unknow is the default: no status
-    /// read yet, or no request pending. The Description texts are what the Manager shows.
+    /// read yet, or no request pending; Blank also means no request pending (a finished stop).
+    /// PortConflict is what an idle status shows while another instance uses the same ports.
+    /// The Description texts are what the Manager shows.
     /// </summary>
     public enum ServiceStatus
     {
@@ -19,6 +21,7 @@ namespace GoPxLNETCommon.Model
         Busy,
         Restarting,
         [Description("Stop pending")] StopPending,
-        Stopping
+        Stopping,
+        [Description("Port conflict")] PortConflict
     }
 }
