@@ -10,5 +10,7 @@ namespace GoPxLDiscovery.Model
         void RestartDevice(string address, int port);
         void RestoreFactory(string address, int port);
         bool IsHmiRunning(string address, int port);
+        JsonNode Backup(string address, int port);
+        void Restore(string address, int port, JsonNode data);
     }
 }

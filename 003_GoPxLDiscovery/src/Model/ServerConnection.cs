@@ -19,11 +19,23 @@ namespace GoPxLDiscovery.Model
         private const string RestartPath = "/system/commands/restart";
         private const string FactoryRestorePath = "/system/commands/factoryRestore";
         private const string HmiPath = "/controls/hmi";
+        private const string BackupPath = "/system/commands/backup";
+        private const string RestorePath = "/system/commands/restore";
 
         public struct Request
         {
             public string method { get; set; }
             public string path { get; set; }
+        }
+
+        /// <summary>
+        /// A request that carries data, such as the payload of an earlier backup.
+        /// </summary>
+        public struct PayloadRequest
+        {
+            public string method { get; set; }
+            public string path { get; set; }
+            public JsonNode payload { get; set; }
         }
 
         public struct ControlProtocolRequestHeader
@@ -76,6 +88,31 @@ namespace GoPxLDiscovery.Model
 
             Logger.Info($"HMI is not running at {address}:{port}.");
             return false;
+        }
+
+        /// <summary>
+        /// Returns the payload of the backup reply, or null when the connection fails, the reply
+        /// frame is malformed or its status is not success.
+        /// </summary>
+        public JsonNode Backup(string address, int port)
+        {
+            string requestData = JsonSerializer.Serialize(new Request { method = "call", path = BackupPath });
+
+            List<byte> bytes = GetRequestData(requestData);
+            JsonNode response = ReadMessage(bytes, address, port);
+
+            return response?["payload"];
+        }
+
+        /// <summary>
+        /// Fire-and-forget like RestartDevice: sends the payload of an earlier Backup back.
+        /// </summary>
+        public void Restore(string address, int port, JsonNode data)
+        {
+            string requestData = JsonSerializer.Serialize(new PayloadRequest { method = "call", path = RestorePath, payload = data });
+
+            List<byte> bytes = GetRequestData(requestData);
+            SendMessage(bytes, address, port);
         }
 
         private string? GetResponseJson(byte[] byteArray)
@@ -181,15 +218,16 @@ namespace GoPxLDiscovery.Model
                         var memoryStream = new MemoryStream();
                         byte[] temporaryBuffer = new byte[256];
 
-                        // Reading stops once no more bytes are buffered, so a reply that arrives
-                        // in several delayed pieces may be cut short and then fail the length
-                        // check.
+                        // Reading goes on until the Length in the reply's first four bytes has
+                        // arrived or the server closes the connection, so a reply that arrives
+                        // in several pieces is read whole.
+                        int bytesRead;
                         do
                         {
-                            int bytesRead = stream.Read(temporaryBuffer, 0, temporaryBuffer.Length);
+                            bytesRead = stream.Read(temporaryBuffer, 0, temporaryBuffer.Length);
                             memoryStream.Write(temporaryBuffer, 0, bytesRead);
                             
-                        } while (stream.DataAvailable);
+                        } while (bytesRead > 0 && (memoryStream.Length < 4 || memoryStream.Length < BitConverter.ToUInt32(memoryStream.GetBuffer(), 0)));
 
                         var byteArray = memoryStream.ToArray();
                         json = GetResponseJson(byteArray);

@@ -6,9 +6,6 @@ using GoPxLDiscovery.ViewModel;
 
 namespace GoPxLDiscovery.View
 {
-    public delegate void OnColumnHeaderClick(object sender, EventArgs e);
-    public delegate void OnIpModified(object sender, EventArgs e);
-
     public partial class DiscoveryView : Window
     {
         public event OnIpModified IpModifiedEvent;

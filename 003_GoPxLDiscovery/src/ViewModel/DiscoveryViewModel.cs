@@ -601,9 +601,8 @@ namespace GoPxLDiscovery.ViewModel
             // Launch webbrowser based on default apps, with non-blocking check for success
             try
             {
-                // On .NET Framework, Process.Start with a URL goes through the shell, so the
-                // default browser opens it.
-                _ = Process.Start(url);
+                // UseShellExecute sends the URL through the shell, so the default browser opens it.
+                _ = Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
                 Logger.Info($"Launching GoPxL GUI for at {url}.");
             }
             catch (System.ComponentModel.Win32Exception ex)
