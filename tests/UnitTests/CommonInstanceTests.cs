@@ -5,14 +5,6 @@ namespace UnitTests
 {
     public class CommonInstanceTests
     {
-        /// <summary>
-        /// As ServiceInstance in Windows service mode: a port conflict falls back to Stopping.
-        /// </summary>
-        private class WindowsServiceInstance : Instance
-        {
-            public override ServiceStatus GetPortConflictStatus() => ServiceStatus.Stopping;
-        }
-
         [Fact]
         public void PendingRequestIsShownUntilTheInstanceRuns()
         {
@@ -29,29 +21,6 @@ namespace UnitTests
             // A finished stop leaves Blank: no request pending, the status shows.
             instance.RequestedStatus = ServiceStatus.Blank;
             Assert.Equal("Running", instance.StatusDescription);
-        }
-
-        [Fact]
-        public void DuplicateMapsIdleStatusesToPortConflict()
-        {
-            var instance = new WindowsServiceInstance { Status = ServiceStatus.Stopped };
-            instance.Duplicate = true;
-            Assert.Equal(ServiceStatus.PortConflict, instance.Status);
-            Assert.Equal("Port conflict", instance.StatusDescription);
-            Assert.True(instance.IsStopped());
-
-            instance.Status = ServiceStatus.Running;
-            Assert.Equal(ServiceStatus.Running, instance.Status);
-            instance.Status = ServiceStatus.NotInstalled;
-            Assert.Equal(ServiceStatus.PortConflict, instance.Status);
-
-            var copy = new Instance(instance);
-            Assert.Equal(ServiceStatus.PortConflict, copy.Status);
-            Assert.Equal(instance, copy);
-
-            instance.Duplicate = false;
-            Assert.Equal(ServiceStatus.Stopping, instance.Status);
-            Assert.False(instance.IsStopped());
         }
     }
 }

@@ -84,7 +84,7 @@ namespace GoPxLManager.Model
                 // At most one server instance may use this name, and only the current user gets
                 // ReadWrite. A copy running under another account therefore lands in the
                 // UnauthorizedAccessException handler.
-                using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(GoPxLManagerActivateString, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.None, 2048, 2048, security))
+                using (NamedPipeServerStream pipeServer = NamedPipeServerStreamAcl.Create(GoPxLManagerActivateString, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.None, 2048, 2048, security))
                 {
                     while (_running)
                     {

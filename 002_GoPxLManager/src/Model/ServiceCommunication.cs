@@ -99,7 +99,7 @@ namespace GoPxLManager.Model
         {
             // Windows services get their status from CheckWindowsServiceStatus. Any other mode is
             // taken as Stopped.
-            service.Status = ((ServiceInstance)service).Instance.Mode == ServiceMode.Windows ? _serviceControl.CheckWindowsServiceStatus(service) : ServiceStatus.Stopped;
+            service.Status = ((ServiceInstance)service).Instance.Mode == ServiceMode.WindowsService ? _serviceControl.CheckWindowsServiceStatus(service) : ServiceStatus.Stopped;
         }
 
         protected sealed override bool HandlePipeConnectError(ref Instance service, IOException ioe)
@@ -119,7 +119,7 @@ namespace GoPxLManager.Model
         {
             Logger.Debug("Communication to Windows services failed because the program does not have admin rights.");
             // Sometimes the service is running but server named pipe has stopped. In that case we may be able to restart using process communication.
-            if (((ServiceInstance)service).Instance.Mode == ServiceMode.Windows && !Program.IsAdmin)
+            if (((ServiceInstance)service).Instance.Mode == ServiceMode.WindowsService && !Program.IsAdmin)
             {
                 service.Status = _serviceControl.CheckWindowsServiceStatus(service);
                 service.Request = ServiceRequest.None;
@@ -135,7 +135,7 @@ namespace GoPxLManager.Model
         {
             ServiceStatus status = ServiceStatus.Stopped;
             // If there was an error but we have service instances, let's check if some are starting - just in case.
-            if (((ServiceInstance)service).Instance.Mode == ServiceMode.Windows)
+            if (((ServiceInstance)service).Instance.Mode == ServiceMode.WindowsService)
             {
                 status = _serviceControl.CheckWindowsServiceStatus(service);
                 // For a Windows service that is still Starting, ReadyNT is reported instead. Other

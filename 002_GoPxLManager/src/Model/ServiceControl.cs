@@ -366,8 +366,9 @@ namespace GoPxLManager.Model
 				process.StartInfo.FileName = "sc.exe";
 				process.StartInfo.Arguments = arguments;
 				process.StartInfo.CreateNoWindow = true;
-				// The runas verb takes effect only with UseShellExecute, which is the default on
-				// .NET Framework. It asks for elevation so that sc can change services.
+				// The runas verb takes effect only with UseShellExecute. It asks for elevation so
+				// that sc can change services.
+				process.StartInfo.UseShellExecute = true;
 				process.StartInfo.Verb = "runas";
 				try
 				{

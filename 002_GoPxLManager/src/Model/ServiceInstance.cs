@@ -156,7 +156,7 @@ namespace GoPxLManager.Model
         public sealed override void ResetStatus()
         {
             // Stopped or Stopping
-            Status = Instance.Mode == GoPxLNETCommon.Model.ServiceMode.WindowsService ? GoPxLNETCommon.Model.ServiceStatus.Stopping : GoPxLNETCommon.Model.ServiceStatus.Stopped;
+            Status = Instance.Mode == ServiceMode.WindowsService ? GoPxLNETCommon.Model.ServiceStatus.Stopping : GoPxLNETCommon.Model.ServiceStatus.Stopped;
             RequestedStatus = GoPxLNETCommon.Model.ServiceStatus.Unknow;
             Request = GoPxLNETCommon.Model.ServiceRequest.None;
             Duplicate = false;
@@ -169,7 +169,7 @@ namespace GoPxLManager.Model
         /// </summary>
         public sealed override GoPxLNETCommon.Model.ServiceStatus GetPortConflictStatus()
         {
-            return (Instance.Mode == GoPxLNETCommon.Model.ServiceMode.WindowsService) ? GoPxLNETCommon.Model.ServiceStatus.Stopping : GoPxLNETCommon.Model.ServiceStatus.Stopped;
+            return (Instance.Mode == ServiceMode.WindowsService) ? GoPxLNETCommon.Model.ServiceStatus.Stopping : GoPxLNETCommon.Model.ServiceStatus.Stopped;
         }
 
         static readonly Logger Logger = LogManager.GetCurrentClassLogger();

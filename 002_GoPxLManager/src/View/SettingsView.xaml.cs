@@ -1,5 +1,4 @@
 using GoPxLNETCommon.Model;
-using GoPxLNETCommon.Helpers;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel;
