@@ -37,6 +37,7 @@ namespace GoPxLManager
             IsSilent = isSilent;
             _dispatcher = Dispatcher.CurrentDispatcher;
             _serviceControl = new ServiceControl(storageLocation, isConsole, Program.IsAdmin, Program.IsDebug);
+            EmulatorInstances.CleanAtStart(Program.Config);
             var serviceConfig = new ServiceConfig(_serviceControl);
             var services = serviceConfig.LoadInstances(out var conversionAdminErrors);
             if (conversionAdminErrors && !IsSilent)
@@ -51,11 +52,16 @@ namespace GoPxLManager
             _activation = new ProgramActivation(this);
             _notificationHandler = new NotificationHandler("");
             _managerViewModel.Start();
+            if (executeApp.Length > 0)
+            {
+                Activate(executeApp, false);
+            }
         }
 
         /// <summary>
-        /// Called by the activation pipe server: a restart ends this copy (the restarted one takes
-        /// its place); otherwise the manager window is shown.
+        /// Called by the activation pipe server, and at start for a file argument: a restart ends
+        /// this copy (the restarted one takes its place), a file (.gpsup) is emulated, otherwise
+        /// the manager window is shown.
         /// </summary>
         public void Activate(string executeApp, bool isRestart)
         {
@@ -65,6 +71,11 @@ namespace GoPxLManager
                 {
                     Logger.Info("Program restart requested. Exiting.");
                     Exit();
+                    return;
+                }
+                if (executeApp.Length > 0)
+                {
+                    _managerViewModel.Emulate(executeApp);
                     return;
                 }
                 ActivateManager(false);
@@ -93,6 +104,8 @@ namespace GoPxLManager
             _notificationHandler.PrepareForExit();
             _activation.Shutdown();
             _trayHandler.Dispose();
+            Program.Config.IsFailedShutdown = false;
+            Program.Config.SaveToJson();
             base.ExitThreadCore();
         }
     }

@@ -13,6 +13,7 @@ namespace UnitTests
     /// An instance's status and version read over its pipes through the Manager's ServiceControl
     /// and ServiceCommunication, from the instance stand-in run in this process.
     /// </summary>
+    [Collection(ManagerEmulatorTests.StorageLocation)]
     public class ManagerServiceCommunicationTests : IDisposable
     {
         private readonly string _storage = Path.Combine(Path.GetTempPath(), "ManagerServiceCommunicationTests-" + Guid.NewGuid());

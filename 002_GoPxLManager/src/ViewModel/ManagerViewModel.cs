@@ -15,6 +15,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using NLog;
 
+using GoPxLEmulator.ViewModel;
 using GoPxLManager.Model;
 using GoPxLManager.View;
 using GoPxLNETCommon.Model;
@@ -46,6 +47,7 @@ namespace GoPxLManager.ViewModel
         /// Process-mode instances to start at launch, once their status is known.
         /// </summary>
         private readonly List<ServiceInstance> _autoLaunchPending = new List<ServiceInstance>();
+        private readonly EmulatorViewModel _emulatorViewModel = new EmulatorViewModel();
         private ObservableCollection<ServiceItem> _services;
         private string _shownStatuses;
         private ManagerView _view;
@@ -219,7 +221,16 @@ namespace GoPxLManager.ViewModel
 
         public bool IsEmulating()
         {
-            return false;
+            return _emulatorViewModel.IsEmulating;
+        }
+
+        /// <summary>
+        /// Opens the package (a .gpsup file) in the emulator window, on the emulator's ports.
+        /// </summary>
+        public void Emulate(string sourceFile)
+        {
+            Logger.Info($"Emulating {sourceFile}.");
+            _emulatorViewModel.Emulate(sourceFile, EmulatorViewModel.DefaultEmulationWebPort, EmulatorViewModel.EmulationBasePort);
         }
 
         public void OnServicesSelectionChanged()

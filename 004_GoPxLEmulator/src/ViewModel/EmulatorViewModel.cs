@@ -92,6 +92,25 @@ namespace GoPxLEmulator.ViewModel
         public string Title => _instance.Title;
         public Uri Url => new Uri($"http://127.0.0.1:{(_instance?.WebPort ?? DefaultEmulationWebPort)}/");
 
+        /// <summary>
+        /// True while the emulation program that Emulate started runs.
+        /// </summary>
+        public bool IsEmulating
+        {
+            get
+            {
+                try
+                {
+                    return _instance?.Process != null && !_instance.Process.HasExited;
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process failed to start.
+                    return false;
+                }
+            }
+        }
+
         public ICommand RefreshCommand =>
             _refreshCommand ?? (_refreshCommand = new RelayCommand(
                 execute => { OnRefresh(); },
