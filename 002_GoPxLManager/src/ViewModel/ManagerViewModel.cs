@@ -56,6 +56,8 @@ namespace GoPxLManager.ViewModel
         private ICommand _launchCommand;
         private ICommand _deleteCommand;
         private ICommand _aboutCommand;
+        private ICommand _addCommand;
+        private ICommand _configureCommand;
 
         public ManagerViewModel(IInstanceControl control, IServiceConfig config, List<ServiceInstance> instances)
         {
@@ -82,6 +84,8 @@ namespace GoPxLManager.ViewModel
 
         public bool CanDelete => SelectedService?.IsStopped() == true;
 
+        public bool CanConfigure => SelectedService?.IsStopped() == true;
+
         public ICommand StartCommand => _startCommand ?? (_startCommand = new RelayCommand(
                                             execute: _ => OnStart(),
                                             canExecute: _ => true));
@@ -100,6 +104,14 @@ namespace GoPxLManager.ViewModel
 
         public ICommand AboutCommand => _aboutCommand ?? (_aboutCommand = new RelayCommand(
                                             execute: _ => OnAbout(),
+                                            canExecute: _ => true));
+
+        public ICommand AddCommand => _addCommand ?? (_addCommand = new RelayCommand(
+                                            execute: _ => OnAdd(),
+                                            canExecute: _ => true));
+
+        public ICommand ConfigureCommand => _configureCommand ?? (_configureCommand = new RelayCommand(
+                                            execute: _ => OnConfigure(),
                                             canExecute: _ => true));
 
         private ServiceInstance SelectedService => _services?.FirstOrDefault(item => item.Selected)?.Service;
@@ -319,6 +331,47 @@ namespace GoPxLManager.ViewModel
             UpdateControls();
         }
 
+        /// <summary>
+        /// The dialog proposes the next free title and ports on any address, in process mode.
+        /// </summary>
+        private void OnAdd()
+        {
+            var number = 1;
+            while (_instances.Any(other => other.AppConfig.Title == $"{Defines.DefaultInstanceTitlePrefix} {number}"))
+                number++;
+            var service = new ServiceInstance($"{Defines.DefaultInstanceTitlePrefix} {number}")
+            {
+                AppConfig = { IpAddress = Defines.AnyHostAddress, ControlPort = GetNextControlPort(), WebPort = GetNextWebPort() }
+            };
+            var dialog = new ConfigurationViewModel(this, service, isNew: true);
+            if (!dialog.IsConfirmed) return;
+            dialog.ApplyTo(service);
+            _config.AddStorage(service);
+            _instances.Add(service);
+            _services?.Add(new ServiceItem(this, service, false));
+        }
+
+        /// <summary>
+        /// A Windows service is registered under its title, with the address and ports on its
+        /// command line and the restart setting in its failure actions: a change replaces the
+        /// registration, the old one removed under the old title.
+        /// </summary>
+        private void OnConfigure()
+        {
+            var service = SelectedService;
+            if (service == null || !service.IsStopped()) return;
+            var dialog = new ConfigurationViewModel(this, service, isNew: false);
+            if (!dialog.IsConfirmed) return;
+            var old = new ServiceInstance(service);
+            if (!dialog.ApplyTo(service)) return;
+            _config.ModifyStorage(service);
+            if (old.Instance.Mode == ServiceMode.WindowsService)
+                _control.Uninstall(old);
+            if (service.Instance.Mode == ServiceMode.WindowsService)
+                _control.Install(service);
+            CollectionViewSource.GetDefaultView(_services).Refresh();
+        }
+
         private void OnAbout()
         {
             if (_aboutView == null)
@@ -365,6 +418,7 @@ namespace GoPxLManager.ViewModel
             OnPropertyChanged("CanStop");
             OnPropertyChanged("CanLaunch");
             OnPropertyChanged("CanDelete");
+            OnPropertyChanged("CanConfigure");
         }
 
         /// <summary>
