@@ -102,7 +102,7 @@ namespace GoPxLManager.Model
 
             if (on)
             {
-                string? currentPath = Assembly.GetExecutingAssembly().Location;
+                string? currentPath = Environment.ProcessPath;
                 // The non-short-circuit | runs all four writes even when one reports false. The
                 // method returns false only when every write reports false.
                 if (!(
@@ -138,11 +138,11 @@ namespace GoPxLManager.Model
 
         /// <summary>
         /// Both checks must pass. The extension must map to ProgID, and the stored command path
-        /// must equal this assembly's location by ordinal, case-sensitive string comparison.
+        /// must equal the program's path by ordinal, case-sensitive string comparison.
         /// </summary>
         public static bool IsCurrentVersionAssociated()
         {
-            string? currentPath = Assembly.GetExecutingAssembly().Location;
+            string? currentPath = Environment.ProcessPath;
             if (!IsAssociated(out var previousPath))
             {
                 return false;

@@ -383,6 +383,9 @@ namespace GoPxLManager.ViewModel
                 _view.LicensingTipControl.SetText(LicensingTooltip);
                 _view.CrashReportTipControl.SetText(RunAsAdminTooltip);
                 OnPropertyChanged("IsLicensingSupport");
+                // The bindings first read this view model when DataContext was set, before _view
+                // and the association state were: an empty name has them all read again.
+                OnPropertyChanged(string.Empty);
                 // Modal: blocks until the window closes.
                 _view.ShowDialog();
             }
