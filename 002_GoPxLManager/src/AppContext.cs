@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using GoPxLManager.Model;
 using GoPxLManager.View;
 using GoPxLManager.ViewModel;
+using GoPxLNETCommon.Model;
 using NLog;
 using MessageBox = System.Windows.MessageBox;
 
@@ -23,6 +24,7 @@ namespace GoPxLManager
         private readonly Dispatcher _dispatcher;
         private readonly ServiceControl _serviceControl;
         private readonly ManagerViewModel _managerViewModel;
+        private readonly SettingsViewModel _settingsViewModel;
         private readonly TrayHandler _trayHandler;
         private readonly ProgramActivation _activation;
         private readonly NotificationHandler _notificationHandler;
@@ -37,6 +39,8 @@ namespace GoPxLManager
             IsSilent = isSilent;
             _dispatcher = Dispatcher.CurrentDispatcher;
             _serviceControl = new ServiceControl(storageLocation, isConsole, Program.IsAdmin, Program.IsDebug);
+            _settingsViewModel = new SettingsViewModel(FileManager.InstancesFolder());
+            _settingsViewModel.IsCrashReportingEnabled(true);
             var serviceConfig = new ServiceConfig(_serviceControl);
             var services = serviceConfig.LoadInstances(out var conversionAdminErrors);
             if (conversionAdminErrors && !IsSilent)
@@ -46,10 +50,10 @@ namespace GoPxLManager
                     MessageBoxButton.OK, MessageBoxImage.Warning);
             }
 
-            _managerViewModel = new ManagerViewModel(_serviceControl, serviceConfig, services);
+            _managerViewModel = new ManagerViewModel(_serviceControl, serviceConfig, services, _settingsViewModel);
             _trayHandler = new TrayHandler();
             _activation = new ProgramActivation(this);
-            _notificationHandler = new NotificationHandler("");
+            _notificationHandler = new NotificationHandler(AssociationWarning());
             _managerViewModel.Start();
         }
 
@@ -73,7 +77,23 @@ namespace GoPxLManager
 
         public void ActivateManager(bool settingsScreen)
         {
-            _dispatcher.BeginInvoke(new Action(() => _managerViewModel.ShowManagerWindow()));
+            _dispatcher.BeginInvoke(new Action(() =>
+            {
+                _managerViewModel.ShowManagerWindow();
+                if (settingsScreen) _managerViewModel.ShowSettingsWindow();
+            }));
+        }
+
+        /// <summary>
+        /// The toast's text when .gpsup files open with another installation, for an admin, who
+        /// can associate them again in the settings (the toast opens them); otherwise empty.
+        /// </summary>
+        private static string AssociationWarning()
+        {
+            if (!Program.IsAdmin || !ProgramAssociation.IsAssociated(out _) || ProgramAssociation.IsCurrentVersionAssociated())
+                return "";
+            return ".gpsup files are associated with a different installation." + Environment.NewLine +
+                   "Click to open Settings and associate them with this one.";
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Media;
 using GoPxLManager.Properties;
+using GoPxLManager.ViewModel;
 using GoPxLNETCommon.Model;
 
 namespace GoPxLManager.View
@@ -23,7 +24,11 @@ namespace GoPxLManager.View
         {
             var menu = new ContextMenuStrip();
             menu.Items.Add("Open " + Program.ApplicationName, null, (sender, e) => Program.ActivateManager(settingsScreen: false));
-            menu.Items.Add("Exit", null, (sender, e) => Program.Exit());
+            // Only the user's Exit asks for the password; the program's own exits do not.
+            menu.Items.Add("Exit", null, (sender, e) =>
+            {
+                if (PasswordPromptViewModel.Authorize($"Exit {Program.ApplicationName}?")) Program.Exit();
+            });
             _notifyIcon = new NotifyIcon
             {
                 Icon = Resources.ICON_GoPxL_Manager,

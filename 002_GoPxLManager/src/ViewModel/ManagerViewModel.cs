@@ -38,6 +38,7 @@ namespace GoPxLManager.ViewModel
         private readonly IInstanceControl _control;
         private readonly IServiceConfig _config;
         private readonly List<ServiceInstance> _instances;
+        private readonly ISettingsViewModel _settingsViewModel;
         /// <summary>
         /// ApplicationIds of the instances whose web page opens once they run.
         /// </summary>
@@ -56,12 +57,14 @@ namespace GoPxLManager.ViewModel
         private ICommand _launchCommand;
         private ICommand _deleteCommand;
         private ICommand _aboutCommand;
+        private ICommand _settingsCommand;
 
-        public ManagerViewModel(IInstanceControl control, IServiceConfig config, List<ServiceInstance> instances)
+        public ManagerViewModel(IInstanceControl control, IServiceConfig config, List<ServiceInstance> instances, ISettingsViewModel settingsViewModel)
         {
             _control = control;
             _config = config;
             _instances = instances;
+            _settingsViewModel = settingsViewModel;
         }
 
         /// <summary>
@@ -100,6 +103,10 @@ namespace GoPxLManager.ViewModel
 
         public ICommand AboutCommand => _aboutCommand ?? (_aboutCommand = new RelayCommand(
                                             execute: _ => OnAbout(),
+                                            canExecute: _ => true));
+
+        public ICommand SettingsCommand => _settingsCommand ?? (_settingsCommand = new RelayCommand(
+                                            execute: _ => ShowSettingsWindow(),
                                             canExecute: _ => true));
 
         private ServiceInstance SelectedService => _services?.FirstOrDefault(item => item.Selected)?.Service;
@@ -297,6 +304,7 @@ namespace GoPxLManager.ViewModel
         {
             var service = SelectedService;
             if (service == null) return;
+            if (!PasswordPromptViewModel.Authorize($"Stop the instance {service.AppConfig.Title}?")) return;
             Logger.Info($"Stopping instance {service.AppConfig.Title} {service.AppConfig.ApplicationId}.");
             _browserPending.Remove(service.AppConfig.ApplicationId);
             service.RequestedStatus = ServiceStatus.StopPending;
@@ -310,6 +318,7 @@ namespace GoPxLManager.ViewModel
             if (MessageBox.Show($"Do you want to delete the instance {service.AppConfig.Title}?", Program.ApplicationName,
                     MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
                 return;
+            if (!PasswordPromptViewModel.Authorize($"Delete the instance {service.AppConfig.Title}?")) return;
 
             _config.DeleteStorage(service);
             // DeleteStorage reports its failures itself; the instance stays listed then.
@@ -336,6 +345,14 @@ namespace GoPxLManager.ViewModel
             }
             else
                 _aboutView.Activate();
+        }
+
+        /// <summary>
+        /// The settings window, modal over the manager window.
+        /// </summary>
+        public void ShowSettingsWindow()
+        {
+            _settingsViewModel.ShowSettingsWindow(this, _view);
         }
 
         /// <summary>
