@@ -28,7 +28,7 @@ namespace UnitTests
                 Instance(Defines.BasePort, Defines.DefaultWebPort),
                 Instance(3619, Defines.DefaultWebPort + 2),
                 Instance(3641, 9000)
-            });
+            }, null);
 
             Assert.Equal(3660, manager.GetNextControlPort());
             Assert.Equal(Defines.DefaultWebPort + 1, manager.GetNextWebPort());

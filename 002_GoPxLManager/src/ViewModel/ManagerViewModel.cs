@@ -39,6 +39,7 @@ namespace GoPxLManager.ViewModel
         private readonly IInstanceControl _control;
         private readonly IServiceConfig _config;
         private readonly List<ServiceInstance> _instances;
+        private readonly ISettingsViewModel _settingsViewModel;
         /// <summary>
         /// ApplicationIds of the instances whose web page opens once they run.
         /// </summary>
@@ -50,6 +51,7 @@ namespace GoPxLManager.ViewModel
         private readonly EmulatorViewModel _emulatorViewModel = new EmulatorViewModel();
         private ObservableCollection<ServiceItem> _services;
         private string _shownStatuses;
+        private bool _isEmulating;
         private ManagerView _view;
         private AboutView _aboutView;
         private DispatcherTimer _timer;
@@ -60,12 +62,14 @@ namespace GoPxLManager.ViewModel
         private ICommand _aboutCommand;
         private ICommand _addCommand;
         private ICommand _configureCommand;
+        private ICommand _settingsCommand;
 
-        public ManagerViewModel(IInstanceControl control, IServiceConfig config, List<ServiceInstance> instances)
+        public ManagerViewModel(IInstanceControl control, IServiceConfig config, List<ServiceInstance> instances, ISettingsViewModel settingsViewModel)
         {
             _control = control;
             _config = config;
             _instances = instances;
+            _settingsViewModel = settingsViewModel;
         }
 
         /// <summary>
@@ -114,6 +118,10 @@ namespace GoPxLManager.ViewModel
 
         public ICommand ConfigureCommand => _configureCommand ?? (_configureCommand = new RelayCommand(
                                             execute: _ => OnConfigure(),
+                                            canExecute: _ => true));
+
+        public ICommand SettingsCommand => _settingsCommand ?? (_settingsCommand = new RelayCommand(
+                                            execute: _ => ShowSettingsWindow(),
                                             canExecute: _ => true));
 
         private ServiceInstance SelectedService => _services?.FirstOrDefault(item => item.Selected)?.Service;
@@ -275,6 +283,13 @@ namespace GoPxLManager.ViewModel
                 }
             }
 
+            // The settings' emulation-dependent states follow an emulation's start and end.
+            if (IsEmulating() != _isEmulating)
+            {
+                _isEmulating = !_isEmulating;
+                _settingsViewModel.UpdateEmulatingStatus();
+            }
+
             foreach (var service in _autoLaunchPending.Where(service => service.Status != ServiceStatus.Unknow).ToList())
             {
                 _autoLaunchPending.Remove(service);
@@ -320,6 +335,7 @@ namespace GoPxLManager.ViewModel
         {
             var service = SelectedService;
             if (service == null) return;
+            if (!PasswordPromptViewModel.Authorize($"Stop the instance {service.AppConfig.Title}?")) return;
             Logger.Info($"Stopping instance {service.AppConfig.Title} {service.AppConfig.ApplicationId}.");
             _browserPending.Remove(service.AppConfig.ApplicationId);
             service.RequestedStatus = ServiceStatus.StopPending;
@@ -333,6 +349,7 @@ namespace GoPxLManager.ViewModel
             if (MessageBox.Show($"Do you want to delete the instance {service.AppConfig.Title}?", Program.ApplicationName,
                     MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
                 return;
+            if (!PasswordPromptViewModel.Authorize($"Delete the instance {service.AppConfig.Title}?")) return;
 
             _config.DeleteStorage(service);
             // DeleteStorage reports its failures itself; the instance stays listed then.
@@ -347,6 +364,7 @@ namespace GoPxLManager.ViewModel
         /// </summary>
         private void OnAdd()
         {
+            if (!PasswordPromptViewModel.Authorize("Add an instance?")) return;
             var number = 1;
             while (_instances.Any(other => other.AppConfig.Title == $"{Defines.DefaultInstanceTitlePrefix} {number}"))
                 number++;
@@ -371,6 +389,7 @@ namespace GoPxLManager.ViewModel
         {
             var service = SelectedService;
             if (service == null || !service.IsStopped()) return;
+            if (!PasswordPromptViewModel.Authorize($"Configure the instance {service.AppConfig.Title}?")) return;
             var dialog = new ConfigurationViewModel(this, service, isNew: false);
             if (!dialog.IsConfirmed) return;
             var old = new ServiceInstance(service);
@@ -400,6 +419,14 @@ namespace GoPxLManager.ViewModel
             }
             else
                 _aboutView.Activate();
+        }
+
+        /// <summary>
+        /// The settings window, modal over the manager window.
+        /// </summary>
+        public void ShowSettingsWindow()
+        {
+            _settingsViewModel.ShowSettingsWindow(this, _view);
         }
 
         /// <summary>
