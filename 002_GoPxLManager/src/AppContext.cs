@@ -96,12 +96,12 @@ namespace GoPxLManager
         }
 
         /// <summary>
-        /// The toast's text when .gpsup files open with another installation, for an admin, who
-        /// can associate them again in the settings (the toast opens them); otherwise empty.
+        /// The toast's text when .gpsup files open with another installation (the toast opens the
+        /// settings, where they can be associated again); otherwise empty.
         /// </summary>
         private static string AssociationWarning()
         {
-            if (!Program.IsAdmin || !ProgramAssociation.IsAssociated(out _) || ProgramAssociation.IsCurrentVersionAssociated())
+            if (!ProgramAssociation.IsAssociated(out _) || ProgramAssociation.IsCurrentVersionAssociated())
                 return "";
             return ".gpsup files are associated with a different installation." + Environment.NewLine +
                    "Click to open Settings and associate them with this one.";
