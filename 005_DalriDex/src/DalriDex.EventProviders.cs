@@ -2,10 +2,28 @@ namespace DalriDex
 {
     // Second parts of the ten event providers: the explicit events of each _Event interface,
     // forwarding to the add_/remove_ methods of the first part, and the Finalize that Dispose calls.
-    // Finalize unadvises every sink still listed and releases the connection point, under the same
-    // lock as add and remove, leaving the provider unconnected. A destructor cannot be called as
-    // this.Finalize(), so Finalize is a plain method here.
+    // A destructor cannot be called as this.Finalize(), so Finalize is a plain method here.
 #pragma warning disable CS0465
+
+    /// <summary>
+    /// What every provider's Finalize does, under the provider's lock as add and remove: unadvise
+    /// every sink still listed and release the connection point, leaving the provider unconnected.
+    /// </summary>
+    internal static class EventProviderConnection
+    {
+        internal static void Release<TSinkHelper>(ref System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint,
+            ref System.Collections.ArrayList sinkHelpers, System.Func<TSinkHelper, int> cookie)
+        {
+            if (connectionPoint == null) return;
+            foreach (TSinkHelper sinkHelper in sinkHelpers)
+            {
+                connectionPoint.Unadvise(cookie(sinkHelper));
+            }
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
+            connectionPoint = null;
+            sinkHelpers = null;
+        }
+    }
 
     internal sealed partial class _DHSArcEvents_EventProvider
     {
@@ -16,16 +34,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSArcEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSArcEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -38,16 +47,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSCalibrationEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSCalibrationEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -60,16 +60,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSCalibrationColorEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSCalibrationColorEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -83,16 +74,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSDatabaseEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSDatabaseEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -103,16 +85,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSErrorObjectEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSErrorObjectEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -126,16 +99,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSImageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSImageEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -149,16 +113,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSLineEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSLineEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -172,16 +127,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSPointEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSPointEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -195,16 +141,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSSceneEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSSceneEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
@@ -218,16 +155,7 @@ namespace DalriDex
         {
             lock (this)
             {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DHSViewEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
+                EventProviderConnection.Release<_DHSViewEvents_SinkHelper>(ref m_ConnectionPoint, ref m_aEventSinkHelpers, sinkHelper => sinkHelper.m_dwCookie);
             }
         }
     }
