@@ -82,7 +82,7 @@ namespace GoPxLManager.ViewModel
 
         public string Version => Assembly.GetExecutingAssembly().GetName().Version?.ToString();
 
-        public bool CanStart => SelectedService?.IsStopped() == true;
+        public bool CanStart => SelectedService?.IsStopped() == true && SelectedService.RequestedStatus != ServiceStatus.StartPending;
 
         public bool CanStop => SelectedService?.IsStopped() == false;
 
@@ -313,7 +313,7 @@ namespace GoPxLManager.ViewModel
         private void OnStart()
         {
             var service = SelectedService;
-            if (service == null) return;
+            if (service == null || !CanStart) return;
             StartInstance(service);
         }
 
@@ -328,6 +328,7 @@ namespace GoPxLManager.ViewModel
                 _browserPending.Add(service.AppConfig.ApplicationId);
             }
             service.RequestedStatus = ServiceStatus.StartPending;
+            UpdateControls();
             Task.Run(() => _control.Start(service));
         }
 
@@ -339,6 +340,7 @@ namespace GoPxLManager.ViewModel
             Logger.Info($"Stopping instance {service.AppConfig.Title} {service.AppConfig.ApplicationId}.");
             _browserPending.Remove(service.AppConfig.ApplicationId);
             service.RequestedStatus = ServiceStatus.StopPending;
+            UpdateControls();
             Task.Run(() => _control.Stop(service));
         }
 
