@@ -110,7 +110,7 @@ namespace GoPxLDiscovery.Model
 
                 // Replies are appended in arrival order, so FirstOrDefault keeps the earliest
                 // reply per AppId and SerialNumber pair. The deduplicated list replaces the field,
-                // and the caller receives that same list object, not a copy.
+                // and the caller receives a copy of it.
                 _instances = _instances?.GroupBy(instance => new
                 {
                     instance?.AppId,
@@ -119,9 +119,9 @@ namespace GoPxLDiscovery.Model
                 .Select(instance => instance?.FirstOrDefault())
                 .ToList();
 
-                // The returned list is the live field; later replies are added to it after the
-                // lock is released, so callers reading it outside the lock can see it change.
-                return _instances;
+                // Later replies are added to the field after the lock is released, so callers get
+                // a copy that does not change while they read it.
+                return _instances.ToList();
             }
         }
 
@@ -162,9 +162,9 @@ namespace GoPxLDiscovery.Model
             data.AddRange(System.Text.Encoding.ASCII.GetBytes(json));
 
             // Actual broadcasting socket
-            UdpClient socket = new UdpClient
+            using UdpClient socket = new UdpClient
             {
-                EnableBroadcast = false
+                EnableBroadcast = true
             };
 
             try
@@ -268,7 +268,7 @@ namespace GoPxLDiscovery.Model
                         IPEndPoint endPoint = new IPEndPoint(IPAddress.Broadcast, GoPxLSdkReservedPortDiscoveryProtocol);
 
                         // Socket
-                        UdpClient socket = new UdpClient
+                        using UdpClient socket = new UdpClient
                         {
                             EnableBroadcast = true
                         };
@@ -333,7 +333,7 @@ namespace GoPxLDiscovery.Model
                         continue;
 
                     // Create a end point to use with binding
-                    UInt32 addressIntermediate = intermediate & BitConverter.ToUInt32(remoteAddress.GetAddressBytes(), 0);
+                    UInt32 addressIntermediate = mask & BitConverter.ToUInt32(remoteAddress.GetAddressBytes(), 0);
 
                     // Compare
                     if (intermediate == addressIntermediate)

@@ -670,8 +670,9 @@ namespace GoPxLDiscovery.ViewModel
 
 		public void OnColumnHeaderClick(object sender, RoutedEventArgs e)
 		{
-			// Controls that are not Gridview columns can also fire this event, ignore those.
-			if (!(sender is GridViewColumnHeader column)) return;
+			// Controls that are not Gridview columns can also fire this event, ignore those, and the
+			// empty padding header right of the last column.
+			if (!(sender is GridViewColumnHeader column) || column.Content == null) return;
 
 			// The header text must match one of the Column constants exactly, or the list keeps
 			// its order.
@@ -747,12 +748,10 @@ namespace GoPxLDiscovery.ViewModel
 		{
 			Application.Current.Dispatcher.BeginInvoke((Action)(() =>
 			{
-				// Nothing is refreshed while the discard warning is open.
-				if (_showingWarning) return;
-
 				var instances = _discovery.GetInstances();
 
-				RefreshInstances(instances);
+				// The list is not rebuilt while the discard warning is open; the discovery goes on.
+				if (!_showingWarning) RefreshInstances(instances);
 
 				_isDiscovering = false;
 				OnPropertyChanged("CanRefresh");
@@ -878,6 +877,8 @@ namespace GoPxLDiscovery.ViewModel
 				Discover();
 				// The discovery should generate a new event from UDP message. Otherwise we timeout after the maximum wait time.
 				_hmiCheckEvent.WaitOne(HmiCheckMaxWait);
+				_hmiCheckEvent.Dispose();
+				_hmiCheckEvent = null;
 				if (Instances.All(item => item.AppId != selected.AppId))
 				{
 					MessageBox.Show($"The selected instance {selected.DisplayName} is not running", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
@@ -888,15 +889,13 @@ namespace GoPxLDiscovery.ViewModel
 					}));
 					return;
 				}
-				_hmiCheckEvent.Dispose();
-				_hmiCheckEvent = null;
 			}
 
 			// These are blocking calls since they avoid spamming the thread, but must encapsulate a new thread.
 			Logger.Info("Starting HMI Designer.");
-			try
+			new Thread(() =>
 			{
-				new Thread(() =>
+				try
 				{
 					new Process
 					{
@@ -906,12 +905,12 @@ namespace GoPxLDiscovery.ViewModel
 							Arguments = $"--host={selected.Address} --port={HmiPort}"
 						}
 					}.Start();
-				}).Start();
-			}
-			catch (Exception ex)
-			{
-				Logger.Error(ex, $"Failed to start HMI Designer {HmiDesignerFile} with arguments {selected.Address} {HmiPort}.");
-			}
+				}
+				catch (Exception ex)
+				{
+					Logger.Error(ex, $"Failed to start HMI Designer {HmiDesignerFile} with arguments {selected.Address} {HmiPort}.");
+				}
+			}).Start();
 
 			// Wait a moment before enabling closing of the launcher.
 			Thread.Sleep(DisableHmiWait);
