@@ -944,12 +944,12 @@ namespace GoPxLDiscovery.ViewModel
             // thread through the dispatcher.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (_showingWarning)
+                // The list is not rebuilt while the discard warning is open; the discovery goes on.
+                if (!_showingWarning)
                 {
-                    return;
+                    RefreshInstances(_discovery.GetInstances());
                 }
 
-                RefreshInstances(_discovery.GetInstances());
                 // _isDiscovering is cleared only here and when auto refresh is turned off. In auto
                 // refresh mode each finished pass starts the next one immediately.
                 _isDiscovering = false; // Allow refreshes again.

@@ -57,7 +57,11 @@ namespace GoPxLDiscovery.ViewModel
 
             _view.ClosingEvent += (sender, e) =>
             {
-                Completed?.Invoke(false);
+                // OnClose and OnCancel have reported already and cleared the view.
+                if (_view != null)
+                {
+                    Completed?.Invoke(false);
+                }
                 // With the view cleared, ShowTransferView does nothing until Initialize runs
                 // again.
                 _view = null;
@@ -119,13 +123,17 @@ namespace GoPxLDiscovery.ViewModel
         private void OnClose()
         {
             Completed?.Invoke(true);
-            _view.Close();
+            var view = _view;
+            _view = null;
+            view.Close();
         }
 
         private void OnCancel()
         {
             Completed?.Invoke(false);
-            _view.Close();
+            var view = _view;
+            _view = null;
+            view.Close();
         }
 
         //////////////////////////////////////////////////////
