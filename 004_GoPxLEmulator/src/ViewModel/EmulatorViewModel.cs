@@ -34,6 +34,8 @@ namespace GoPxLEmulator.ViewModel
         public void Emulate(string sourceFile, int webPort, int basePort)
         {
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            // One emulation at a time: the one before holds the emulator's ports.
+            StopEmulation();
             var emulatorName = System.IO.Path.GetFileNameWithoutExtension(sourceFile);
             // The folder is keyed by file name only, so two packages with the same name extract
             // into the same folder.
@@ -73,8 +75,8 @@ namespace GoPxLEmulator.ViewModel
                 _view.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 _view.Icon = Resources.ICON_GoPxL_Emulator.ToImageSource();
                 // Clearing the reference lets the next InitializeView create a fresh window
-                // instead of activating a closed one.
-                _view.ClosingEvent += (sender, e) => { _view = null; };
+                // instead of activating a closed one. Closing the window ends the emulation.
+                _view.ClosingEvent += (sender, e) => { _view = null; StopEmulation(); };
                 // Needed so keyboard input reaches this WPF window when it is opened from a
                 // Windows Forms message loop.
                 ElementHost.EnableModelessKeyboardInterop(_view);
@@ -155,6 +157,15 @@ namespace GoPxLEmulator.ViewModel
             }
 
             return true;
+        }
+
+        private void StopEmulation()
+        {
+            if (IsEmulating)
+            {
+                _instance.Process.Kill();
+            }
+            _instance?.Process?.Dispose();
         }
 
         private string GetBinaryPath()
