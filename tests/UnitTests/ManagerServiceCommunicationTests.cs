@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using GoPxLManager.Model;
 using GoPxLNETCommon.Model;
@@ -68,6 +70,24 @@ namespace UnitTests
             Assert.True(Poll(service, () => service.Status == ServiceStatus.Stopped));
             Assert.False(service.Listening);
             Assert.False(service.VersionRead);
+        }
+
+        [Fact]
+        public void AVersionReplyDropsOnlyTheQueuedVersionRequest()
+        {
+            // Not started: the queue keeps what is put in it.
+            var communication = new ServiceCommunication(_control);
+            var service = new ServiceInstance("Line 3");
+            communication.QueueRequest(service, ServiceRequest.GetStatus);
+            communication.QueueRequest(service, ServiceRequest.GetVersion);
+
+            var reply = new ServiceInstance(service) { Instance = { AppVersion = "6.1.2" } };
+            typeof(ServiceCommunication).GetMethod("UpdateServices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(communication, new object[] { reply });
+
+            var queue = (IEnumerable<(string AppId, ServiceRequest Request, Instance Service)>)typeof(InstanceCommunication)
+                .GetField("_serviceQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(communication);
+            Assert.Equal(new[] { ServiceRequest.GetStatus }, queue.Select(item => item.Request));
+            Assert.Equal("6.1.2", service.Instance.AppVersion);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace GoPxLManager.Model
         public static bool IsAssociated(out string previousAssociation)
         {
             previousAssociation = "";
-            var key = Registry.ClassesRoot.OpenSubKey(".gpsup");
+            using var key = Registry.ClassesRoot.OpenSubKey(".gpsup");
             if (key == null)
             {
                 //<HKEY_CLASSES_ROOT>\.gpsup RegistryKey.ValueCount = 0
@@ -59,7 +59,7 @@ namespace GoPxLManager.Model
         public static bool IsAssociated(string currentPath, out string previousPath)
         {
             previousPath = "";
-            var fmpKey = Registry.CurrentUser.OpenSubKey(@"Software\Classes\GoPxL.Emulator\shell\open\command");
+            using var fmpKey = Registry.CurrentUser.OpenSubKey(@"Software\Classes\GoPxL.Emulator\shell\open\command");
             if (fmpKey == null)
             {
                 //<HKEY_CURRENT_USER>\Software\Classes\GoPxL.Emulator\shell\open\command RegistryKey.ValueCount = 0
@@ -118,14 +118,16 @@ namespace GoPxLManager.Model
             else
             {
                 // Remove DefaultIcon and shell\open\command keys
-                if(Registry.CurrentUser.OpenSubKey(keyDotGpsup) != null)
+                if(Registry.CurrentUser.OpenSubKey(keyDotGpsup) is RegistryKey progIdKey)
                 {
+                    progIdKey.Dispose();
                     Registry.CurrentUser.DeleteSubKeyTree(keyDotGpsup);
                 }
 
                 // Remove .gpsup subkey
-                if(Registry.ClassesRoot.OpenSubKey(".gpsup") !=null)
+                if(Registry.ClassesRoot.OpenSubKey(".gpsup") is RegistryKey extensionKey)
                 {
+                    extensionKey.Dispose();
                     Registry.ClassesRoot.DeleteSubKeyTree(".gpsup");
                 }
             }
@@ -167,11 +169,13 @@ namespace GoPxLManager.Model
             var key = Registry.CurrentUser.OpenSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
             if (key == null || key.GetValue(null) as string == value)
             {
+                key?.Dispose();
                 key = Registry.CurrentUser.CreateSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
             }
 
             // Set the default value of the key
             key?.SetValue(null, value);
+            key?.Dispose();
 
             return true;
         }
@@ -189,11 +193,13 @@ namespace GoPxLManager.Model
             var key = Registry.ClassesRoot.OpenSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
             if (key == null || key.GetValue(null) as string == value)
             {
+                key?.Dispose();
                 key = Registry.ClassesRoot.CreateSubKey(keyPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
             }
 
             // Set the default value of the key
             key?.SetValue(null, value);
+            key?.Dispose();
 
             return true;
         }

@@ -88,10 +88,9 @@ namespace GoPxLManager.Model
                         item.Service.UpdatedProcessId = service.UpdatedProcessId;
                     }
                 }
-                // ConcurrentQueue has no remove, so it is rebuilt. Once a GetVersion entry is
-                // answered, every queued entry with that AppId is dropped, not only the GetVersion
-                // one.
-                _serviceQueue = new ConcurrentQueue<(string AppId, ServiceRequest Request, Instance Service)>(_serviceQueue.Where(item => !removeList.Contains(item.AppId)));
+                // ConcurrentQueue has no remove, so it is rebuilt. Once a version is known, the
+                // queued GetVersion entries of that AppId are dropped; its other requests stay.
+                _serviceQueue = new ConcurrentQueue<(string AppId, ServiceRequest Request, Instance Service)>(_serviceQueue.Where(item => !(removeList.Contains(item.AppId) && item.Request == ServiceRequest.GetVersion)));
             }
         }
 

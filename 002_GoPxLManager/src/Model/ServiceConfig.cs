@@ -192,9 +192,9 @@ namespace GoPxLManager.Model
 								if (!string.IsNullOrEmpty(error))
 								{
 									error += Environment.NewLine + "Do you want to auto-fix the instance " + serviceInstance.AppConfig.Title + "?";
-									// This dialog is shown even in silent mode, unlike the other
-									// prompts in this method.
-									if (MessageBox.Show(error, "Error", MessageBoxButton.YesNo, MessageBoxImage.Hand) == MessageBoxResult.Yes)
+									// In silent mode, as with the other prompts in this method,
+									// nothing is asked and the instance is not fixed.
+									if (!AppContext.IsSilent && MessageBox.Show(error, "Error", MessageBoxButton.YesNo, MessageBoxImage.Hand) == MessageBoxResult.Yes)
 									{
 										StudioAppCfg.FixAppConfig(ref instance);
 										changed = true;
@@ -316,6 +316,7 @@ namespace GoPxLManager.Model
 
 				catch (Exception ex)
 				{
+					Logger.Error(ex, $"Instance {InstanceFile} file saving failed: {ex.Message}.");
 					if (AppContext.IsSilent)
 					{
 						continue;
@@ -474,8 +475,8 @@ namespace GoPxLManager.Model
 		private void ConvertV1Instances(string folder)
 		{
 			// After conversion id.xml is deleted, so a later load does not convert it again. If
-			// the user folder cannot be created, id.xml is kept and the conversion is retried on
-			// the next load.
+			// the user folder cannot be created or a file cannot be saved, id.xml is kept and the
+			// conversion is retried on the next load.
 			string oldFile = folder + "\\" + OldIdFile;
 			if (File.Exists(oldFile))
 			{
@@ -487,9 +488,10 @@ namespace GoPxLManager.Model
 				if (FileManager.EnsureExists(userFolder))
 				{
 					Logger.Info($"Updating {StudioAppCfg.AppCfgFile} from old {OldIdFile}.");
-					SaveInstance(instance, file);
-					SaveAppConfig(instance, userFolder + "\\" + StudioAppCfg.AppCfgFile);
-					File.Delete(oldFile);
+					if (SaveInstance(instance, file) && SaveAppConfig(instance, userFolder + "\\" + StudioAppCfg.AppCfgFile))
+					{
+						File.Delete(oldFile);
+					}
 				}
 			}
 		}
@@ -504,8 +506,7 @@ namespace GoPxLManager.Model
 		}
 
 		/// <summary>
-		/// Returns true once both folders exist. The results of the two saves below are not
-		/// included.
+		/// Returns true once both folders exist and both files are saved.
 		/// </summary>
 		private bool SaveService(ServiceInstance service)
 		{
@@ -514,9 +515,8 @@ namespace GoPxLManager.Model
 			var userFolder = FileManager.UserFolder(service);
 			if (!FileManager.EnsureExists(userFolder)) return false;
 
-			SaveInstance(service, instanceFolder + "\\" + InstanceFile);
-			SaveAppConfig(service, userFolder + "\\" + StudioAppCfg.AppCfgFile);
-			return true;
+			var instanceSaved = SaveInstance(service, instanceFolder + "\\" + InstanceFile);
+			return SaveAppConfig(service, userFolder + "\\" + StudioAppCfg.AppCfgFile) && instanceSaved;
 		}
 
 		private bool SaveAppConfig(ServiceInstance service, string appCfgFile)

@@ -103,13 +103,13 @@ namespace GoPxLManager.Model
 			string args = "create \"" + EscapeScArgument(serviceTitle) + "\" binPath= \"" + GetImagePath(service).Replace("\"", "\\\"") + "\"";
 			StartSc(args);
 			int n = 0;
-			// n stops at 31 after a timeout, so n < 30 is true only if the service appeared in
+			// n stops at 31 after a timeout, so n <= 30 is true only if the service appeared in
 			// time.
 			while (!ServiceExists(serviceTitle) && n++ < ExecutionFailTimeout)
 			{
 				Thread.Sleep(WaitSecond);
 			}
-			if (n < ExecutionFailTimeout)
+			if (n <= ExecutionFailTimeout)
 			{
 				UpdateScParameters(service);
 				Thread.Sleep(WaitSecond);
@@ -152,10 +152,8 @@ namespace GoPxLManager.Model
 			service.RequestedStatus = ServiceStatus.StartPending;
 			if (((ServiceInstance)service).Instance.Mode == ServiceMode.WindowsService)
 			{
-				// Any status other than Stopped, including NotInstalled, leads to an install
-				// attempt. Install returns early if the service already exists and the user
-				// declines.
-				if (service.Status != ServiceStatus.Stopped)
+				// Only a service that Windows does not know is installed first.
+				if (CheckWindowsServiceStatus(service) == ServiceStatus.NotInstalled)
 				{
 					Install(service);
 				}

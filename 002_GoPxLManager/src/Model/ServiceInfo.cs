@@ -185,10 +185,10 @@ namespace GoPxLManager.Model
                     if (value == ServiceStatus.PortConflict)
                     {
                         // Once the conflict is gone, PortConflict falls back to a stopped state.
-                        // That is NotRunning in Service mode and Installed otherwise.
+                        // That is Installed in Service mode and NotRunning otherwise.
                         _status = Instance.Mode == ServiceMode.Service
-                                ? ServiceStatus.NotRunning
-                                : ServiceStatus.Installed;
+                                ? ServiceStatus.Installed
+                                : ServiceStatus.NotRunning;
                     }
                     else if (value == ServiceStatus.Error)
                     {

@@ -29,7 +29,9 @@ namespace GoPxLManager.View
         private void CreateNotifications(string associationWarning)
         {
             // The activation handler is attached before any toast is shown, so a click on either
-            // toast below is handled.
+            // toast below is handled. It runs on a background thread; the windows open on this
+            // (the UI) thread's dispatcher.
+            var dispatcher = Dispatcher.CurrentDispatcher;
             ToastNotificationManagerCompat.OnActivated += toastArgs =>
             {
                 try
@@ -42,7 +44,7 @@ namespace GoPxLManager.View
                     if (args.Contains("Tray"))
                     {
                         Logger.Info($"User has clicked the Windows notification, activating the {Program.ApplicationName} window.");
-                        Dispatcher.CurrentDispatcher.Invoke(() =>
+                        dispatcher.Invoke(() =>
                         {
                             Program.ActivateManager(settingsScreen: false);
                         });
@@ -50,7 +52,7 @@ namespace GoPxLManager.View
                     else if (args.Contains("Association"))
                     {
                         Logger.Info($"User has clicked the Windows notification, activating the {Program.ApplicationName} Settings window.");
-                        Dispatcher.CurrentDispatcher.Invoke(() =>
+                        dispatcher.Invoke(() =>
                         {
                             Program.ActivateManager(settingsScreen: true);
                         });

@@ -233,7 +233,7 @@ namespace GoPxLManager.ViewModel
         /// running, then the default text. It reads _managerViewModel, so it is valid only after
         /// ShowSettingsWindow.
         /// </summary>
-        public string AssociateTooltip => !CanAssociate ? 
+        public string AssociateTooltip => !Program.IsAdmin ? 
             "Enabling association requires administrative privileges to make changes to your PC."
             : _hasStaleAssociation ? 
                 "Associated with a different GoPxL installation." + Environment.NewLine +
